@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using CoreNodeModels;
 using Dynamo.Applications;
 using Dynamo.Graph.Nodes;
 using Autodesk.Revit.DB;
 using RevitServices.Persistence;
+using ProtoCore.AST.AssociativeAST;
 
 namespace WombatDynamoUINodes
 {
@@ -54,6 +56,15 @@ namespace WombatDynamoUINodes
 			Items = new System.Collections.ObjectModel.ObservableCollection<DynamoDropDownItem>(profiles.Select(x => new DynamoDropDownItem(x.Name, x)).OrderBy(x => x.Name));
 
             return SelectionState.Done;
+		}
+
+		public override IEnumerable<AssociativeNode> BuildOutputAst(List<AssociativeNode> inputAstNodes)
+		{
+			var element = Items.ElementAtOrDefault(SelectedIndex)?.Item as Element;
+			var node = element == null
+				? AstFactory.BuildNullNode()
+				: AstFactory.BuildFunctionCall("Revit.Elements.ElementSelector", "ByElementId", new List<AssociativeNode> { AstFactory.BuildIntNode(element.Id.IntegerValue) });
+			return new[] { AstFactory.BuildAssignment(GetAstIdentifierForOutputIndex(0), node) };
 		}
 	}
 }
