@@ -55,7 +55,7 @@ namespace WombatDynamoUINodes
 			// projection; the earlier Clear only matters for the empty branch.
 			Items = new System.Collections.ObjectModel.ObservableCollection<DynamoDropDownItem>(profiles.Select(x => new DynamoDropDownItem(x.Name, x)).OrderBy(x => x.Name));
 
-            return SelectionState.Done;
+            return SelectionState.Restore;
 		}
 
 		public override IEnumerable<AssociativeNode> BuildOutputAst(List<AssociativeNode> inputAstNodes)

@@ -54,7 +54,7 @@ namespace WombatDynamoUINodes
 			// duplicates kept side by side.
 			Items = new System.Collections.ObjectModel.ObservableCollection<DynamoDropDownItem>(profiles.Select(x => new DynamoDropDownItem(x.Name, x)).OrderBy(x => x.Name));
 
-			return SelectionState.Done;
+			return SelectionState.Restore;
 		}
 
 		public override IEnumerable<AssociativeNode> BuildOutputAst(List<AssociativeNode> inputAstNodes)

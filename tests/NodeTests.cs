@@ -54,6 +54,10 @@ public class NodeTests
 		Assert.Same(first, node.Items[0].Item);
 		Assert.EndsWith($" = Revit.Elements.ElementSelector.ByElementId({first.Id.IntegerValue});", node.BuildOutputAst(new()).Single().ToString());
 
+		node.SelectedIndex = 1;
+		Open(elementType, "C", "B");
+		Assert.Equal("B", node.Items[node.SelectedIndex].Name);
+
 		node.Dispose();
 		Open(elementType);
 		Assert.Equal(2, node.Items.Count);
