@@ -36,11 +36,11 @@ namespace WombatDynamoUINodes
 		protected override SelectionState PopulateItemsCore(string currentSelection)
 		{
 			Items.Clear();
-			var profs = new FilteredElementCollector(DocumentManager.Instance.CurrentDBDocument);
-			profs.OfClass(typeof(BuildingPadType));
+			var collector = new FilteredElementCollector(DocumentManager.Instance.CurrentDBDocument);
+			collector.OfClass(typeof(BuildingPadType));
 
-			var profiles = profs.ToElements();
-			if (!profiles.Any())
+			var types = collector.ToElements();
+			if (!types.Any())
 			{
 				// Placeholder carries a null item, so downstream nodes receive null when no
 				// building pad types exist.
@@ -53,7 +53,7 @@ namespace WombatDynamoUINodes
 
 			// Items is replaced rather than filled, because the list is sorted by name after
 			// projection; the earlier Clear only matters for the empty branch.
-			Items = new System.Collections.ObjectModel.ObservableCollection<DynamoDropDownItem>(profiles.Select(x => new DynamoDropDownItem(x.Name, x)).OrderBy(x => x.Name));
+			Items = new System.Collections.ObjectModel.ObservableCollection<DynamoDropDownItem>(types.Select(x => new DynamoDropDownItem(x.Name, x)).OrderBy(x => x.Name));
 
             return SelectionState.Restore;
 		}

@@ -37,11 +37,11 @@ namespace WombatDynamoUINodes
         protected override SelectionState PopulateItemsCore(string currentSelection)
 		{
 			Items.Clear();
-			var profs = new FilteredElementCollector(DocumentManager.Instance.CurrentDBDocument);
-			profs.OfClass(typeof(RailingType));
+			var collector = new FilteredElementCollector(DocumentManager.Instance.CurrentDBDocument);
+			collector.OfClass(typeof(RailingType));
 
-			var profiles = profs.ToElements();
-			if (!profiles.Any())
+			var types = collector.ToElements();
+			if (!types.Any())
 			{
 				// Placeholder item holds null, so selecting it passes null downstream instead of a
 				// railing type.
@@ -52,7 +52,7 @@ namespace WombatDynamoUINodes
 
 			// Sorting happens on the item names, so the order follows the type names, with
 			// duplicates kept side by side.
-			Items = new System.Collections.ObjectModel.ObservableCollection<DynamoDropDownItem>(profiles.Select(x => new DynamoDropDownItem(x.Name, x)).OrderBy(x => x.Name));
+			Items = new System.Collections.ObjectModel.ObservableCollection<DynamoDropDownItem>(types.Select(x => new DynamoDropDownItem(x.Name, x)).OrderBy(x => x.Name));
 
 			return SelectionState.Restore;
 		}

@@ -35,11 +35,11 @@ namespace WombatDynamoUINodes
         protected override SelectionState PopulateItemsCore(string currentSelection)
 		{
 			Items.Clear();
-			var profs = new FilteredElementCollector(DocumentManager.Instance.CurrentDBDocument);
-			profs.OfClass(typeof(RoofType));
+			var collector = new FilteredElementCollector(DocumentManager.Instance.CurrentDBDocument);
+			collector.OfClass(typeof(RoofType));
 
-			var profiles = profs.ToElements();
-			if (!profiles.Any())
+			var types = collector.ToElements();
+			if (!types.Any())
 			{
 				// Null value means an empty model yields null, not a roof type, from this node.
 				Items.Add(new DynamoDropDownItem("No Roof Types Available", null));
@@ -49,7 +49,7 @@ namespace WombatDynamoUINodes
 
 			// Types are sorted by name after projection; replacing Items discards the earlier
 			// Clear's collection.
-			Items = new System.Collections.ObjectModel.ObservableCollection<DynamoDropDownItem>(profiles.Select(x => new DynamoDropDownItem(x.Name, x)).OrderBy(x => x.Name));
+			Items = new System.Collections.ObjectModel.ObservableCollection<DynamoDropDownItem>(types.Select(x => new DynamoDropDownItem(x.Name, x)).OrderBy(x => x.Name));
 
 			return SelectionState.Restore;
 		}
